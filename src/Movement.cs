@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// One car move: the object, its target position and a move value.
+/// </summary>
+internal class Movement
+{
+    public GameObject movingObject;
+    public Vector2 endPos;
+    public int move;
+    public Movement(GameObject a, Vector2 b, int c)
+    {
+        move = c;
+        movingObject = a;
+        endPos = b;
+    }
+}
