@@ -65,9 +65,8 @@ public class Btn : MonoBehaviour
         // scene changes or the list jumps.
         yield return new WaitForSeconds(.1f);
         GameObject content = GameObject.FindGameObjectWithTag("content");
-        // Moves the object tagged "content" down 17 world units; next moves it up 18, so one prev
-        // after one next leaves it 1 unit higher.
-        content.GetComponent<RectTransform>().position = new Vector2(content.GetComponent<RectTransform>().position.x, content.GetComponent<RectTransform>().position.y - 17);
+        // Moves the object tagged "content" down 18 world units, the step next moves it up.
+        content.GetComponent<RectTransform>().position = new Vector2(content.GetComponent<RectTransform>().position.x, content.GetComponent<RectTransform>().position.y - 18);
     }
     public void bth()
     {

@@ -149,8 +149,8 @@ public class GamePlay : MonoBehaviour {
 	LinkedList<Movement> moves;
 	Movement hintM;
 	/// <summary>
-	/// Set when a rewarded video starts and cleared only on a Finished result, so after a skip or
-	/// failure no further video can be started until the scene reloads.
+	/// Set when a rewarded video starts and cleared when it reports its result, whatever the
+	/// result.
 	/// </summary>
 	bool videoShowed=false; //xac nhan xem den video hay chua
 	/// <summary>
@@ -1636,10 +1636,10 @@ public class GamePlay : MonoBehaviour {
 	}
 	IEnumerator next2 () {
 		yield return new WaitForSeconds (0.1f);
-		// Going past the last level reached (maxCountItem) in a non-random mode returns to Home.
-		// Random mode picks a level from 0 to 2039, since Random.Range with ints excludes the
-		// upper bound.
-		if (PlayerPrefs.GetInt ("maxCountItem", 0) == levelT && Home.type !=4) {
+		// Going past the mode's last level (the index to load reaching maxCountItem) in a
+		// non-random mode returns to Home. Random mode picks a level from 0 to 2039, since
+		// Random.Range with ints excludes the upper bound.
+		if (PlayerPrefs.GetInt ("maxCountItem", 0) == menu.levelT && Home.type !=4) {
 			Application.LoadLevel ("Home");
 		} else {
 			if (Home.type == 4) {
@@ -1653,8 +1653,7 @@ public class GamePlay : MonoBehaviour {
 		if (Home.soundT == 1) {
 			sound.Play ();
 		}
-		if (state == IDLE) {
-			// No lower bound is checked; at level 0 this sets -1.
+		if (state == IDLE && menu.levelT > 0) {
 			menu.levelT = levelT - 1;
 			StartCoroutine (previous2 ());
 		}
@@ -1780,6 +1779,7 @@ public class GamePlay : MonoBehaviour {
 	}
 	private void HandleShowResult(ShowResult result)
 	{
+		videoShowed = false;
 		switch (result)
 		{
 		case ShowResult.Finished:
@@ -1788,7 +1788,6 @@ public class GamePlay : MonoBehaviour {
 			PlayerPrefs.SetInt ("hintC", hintC);
 			hintc.text = hintC.ToString ();
 			hintc.GetComponent<Animator> ().Play ("TextHint",0,0);
-			videoShowed = false;
 			break;
 		case ShowResult.Skipped:
 			StaticInterop.showToast ("You must watch full video to get hint.");

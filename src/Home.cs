@@ -66,9 +66,9 @@ public class Home : MonoBehaviour {
     {
         type = 4;
         if (soundT == 1) { sound_on.Play(); }
-        // Random.Range with int bounds excludes the max, so this always yields 2039; menu.Start
-        // only rerolls levelT if the menu scene loads.
-        menu.levelT = Random.Range(2039, 2040);
+        // Random.Range with int bounds excludes the max, so this gives 0 to 2039, as menu.Start
+        // does.
+        menu.levelT = Random.Range(0, 2040);
         StartCoroutine(loadG());
     }
 
