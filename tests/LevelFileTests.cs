@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -14,7 +13,7 @@ public class LevelFileTests : Play
     [InlineData(4, "random_level")]
     public void EveryLevelOpensWithOneMainCarAndItsLeastMoves(int type, string file)
     {
-        JsonData levels = JsonMapper.ToObject(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", file + ".json")));
+        JsonData levels = Levels(file);
         if (type == 4) Assert.Equal(2040, levels.Count);
         var seen = new HashSet<string>();
         for (int i = 0; i < levels.Count; i++)

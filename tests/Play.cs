@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using LitJson;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -45,6 +47,8 @@ public abstract class Play : IDisposable
         Do("click Level" + (level % 24 + 1) + " loadLevel", "wait 0.3");
     }
 
+    protected static JsonData Levels(string file) => JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", file + ".json")));
+
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     protected static GamePlay Game => GameObject.Find("GamePlay").GetComponent<GamePlay>();
@@ -55,7 +59,24 @@ public abstract class Play : IDisposable
         for (int i = 0; i < 6000 && Game.getState() != 2; i++) Engine.Frame();
     }
 
-    protected static Vector3 At(string car) => GameObject.Find(car).transform.localPosition;
+    /// <summary>The object found by name, or its descendant along the child indices.</summary>
+    protected static GameObject Child(string name, params int[] path)
+    {
+        Transform t = GameObject.Find(name).transform;
+        foreach (int i in path) t = t.GetChild(i);
+        return t.gameObject;
+    }
+
+    /// <summary>The cars' positions on the board, "x,y" each, sorted.</summary>
+    protected static string Cars()
+    {
+        Transform board = GameObject.Find("GamePlay").transform;
+        var cars = new List<string>();
+        for (int i = 0; i < board.childCount; i++)
+            cars.Add(FormattableString.Invariant($"{board.GetChild(i).localPosition.x:0.000},{board.GetChild(i).localPosition.y:0.000}"));
+        cars.Sort(StringComparer.Ordinal);
+        return string.Join(" ", cars);
+    }
 
     /// <summary>Drags from one point to another and lets the board settle.</summary>
     protected static void Drag(float x, float y, float toX, float toY)
