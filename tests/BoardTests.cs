@@ -31,7 +31,7 @@ public class BoardTests : Play
         Assert.Equal(-1.711f, GameObject.Find("MainCar(Clone)").transform.localPosition.x, 3);
         Assert.Equal("0", Text("move"));
 
-        Drag(-1.711f, -0.57f, -0.847f, -0.57f);
+        Drag(-1.711f, -0.57f, -0.6f, -0.57f);
         Assert.Equal(-0.847f, GameObject.Find("MainCar(Clone)").transform.localPosition.x, 3);
         Assert.Equal("1", Text("move"));
 
@@ -39,6 +39,24 @@ public class BoardTests : Play
         Assert.Equal(0.017f, GameObject.Find("MainCar(Clone)").transform.localPosition.x, 3);
         Assert.Equal("2", Text("move"));
         Assert.Null(GameObject.Find("SuccessPanel"));
+    }
+
+    [Fact]
+    public void ThreeCellCarsStopAtBlockersAndTheBoardEdge()
+    {
+        // Easy level 4: vertical three-cell cars in column 5 (rows 3-5, a car in row 0) and column 4 (rows 2-4).
+        Open("easy", 3);
+        Drag(2.177f, -2.29f, 2.177f, 3);
+        Assert.Contains("2.177,-0.570", Cars());
+        Drag(1.313f, -1.43f, 1.313f, -4);
+        Assert.Contains("1.313,-2.290", Cars());
+        Assert.Equal("2", Text("move"));
+
+        // Normal level 3: a horizontal three-cell car in row 4 (columns 3-5), a car in column 0.
+        Do("click GamePlay backToMenu", "click ChooseLv back", "wait 0.3");
+        Open("normal", 2);
+        Drag(1.313f, -2.29f, -3, -2.29f);
+        Assert.Contains("-0.415,-2.290", Cars());
     }
 
     [Fact]
@@ -105,6 +123,15 @@ public class BoardTests : Play
         Assert.Equal(new[] { false, false, true }, new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf });
         Assert.Equal(2, PlayerPrefs.GetInt("Easy1"));
         Assert.Equal(3, PlayerPrefs.GetInt("Easy1s"));
+
+        Do("click GamePlay retryWin", "wait 0.3");
+        Drag(1.313f, -0.14f, 1.313f, -1f);
+        Drag(1.313f, -1f, 1.313f, -1.86f);
+        Drag(1.313f, -1.86f, 1.313f, -2.72f);
+        Drag(0.017f, -0.57f, 3.5f, -0.57f);
+        Do("wait 0.6");
+        Assert.Equal("4", Text("sp_move"));
+        Assert.Equal(new[] { false, true, true }, new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf });
     }
 
     [Fact]
