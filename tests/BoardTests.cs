@@ -7,6 +7,9 @@ public class BoardTests : Play
     // Easy level 2: the main car in columns 2-3, blocked by a vertical car in column 4 (rows 1-2).
     const string Level2 = "-1.279,-0.140 -2.143,0.720 0.017,-0.570 1.313,-0.140";
 
+    /// <summary>Whether each of the win panel's three star slots shows its cover.</summary>
+    static bool[] Covers() => new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf };
+
     [Fact]
     public void ALevelButtonOpensThatBoard()
     {
@@ -107,7 +110,7 @@ public class BoardTests : Play
         Drag(0.017f, -0.57f, 3.5f, -0.57f);
         Do("wait 0.6");
         Assert.Equal(new[] { "2", "2" }, new[] { Text("sp_move"), Text("sp_pfm") });
-        Assert.Equal(new[] { false, false, false }, new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf });
+        Assert.Equal(new[] { false, false, false }, Covers());
         Assert.Null(GameObject.Find("Buttons"));
         Assert.Contains("activity: showAds()", output.ToString());
         Assert.Equal(2, PlayerPrefs.GetInt("Easy1"));
@@ -120,7 +123,7 @@ public class BoardTests : Play
         Drag(0.017f, -0.57f, 3.5f, -0.57f);
         Do("wait 0.6");
         Assert.Equal("3", Text("sp_move"));
-        Assert.Equal(new[] { false, false, true }, new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf });
+        Assert.Equal(new[] { false, false, true }, Covers());
         Assert.Equal(2, PlayerPrefs.GetInt("Easy1"));
         Assert.Equal(3, PlayerPrefs.GetInt("Easy1s"));
 
@@ -131,7 +134,7 @@ public class BoardTests : Play
         Drag(0.017f, -0.57f, 3.5f, -0.57f);
         Do("wait 0.6");
         Assert.Equal("4", Text("sp_move"));
-        Assert.Equal(new[] { false, true, true }, new[] { Child("SuccessPanel", 2, 1).activeSelf, Child("SuccessPanel", 3, 1).activeSelf, Child("SuccessPanel", 4, 1).activeSelf });
+        Assert.Equal(new[] { false, true, true }, Covers());
     }
 
     [Fact]

@@ -26,6 +26,11 @@ public class LevelFileTests : Play
             Engine.Run(0.1f);
             Do("click GamePlay hint", "wait 0.5");
             Settle();
+            Transform board = GameObject.Find("GamePlay").transform;
+            int mainCars = 0;
+            for (int c = 0; c < board.childCount; c++)
+                if (board.GetChild(c).tag == "mainCar") mainCars++;
+            Assert.Equal(1, mainCars);
             GameObject main = GameObject.FindGameObjectWithTag("mainCar");
             Vector3 at = main.transform.localPosition;
             Drag(at.x, at.y, 3.5f, at.y);
