@@ -221,12 +221,13 @@ namespace UnityEngine
         static void Triggers()
         {
             List<BoxCollider2D> boxes = Boxes();
+            (Vector3, Vector2)[] rects = boxes.ConvertAll(Rect).ToArray();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
-                    (Vector3 a, Vector2 ha) = Rect(boxes[i]);
-                    (Vector3 b, Vector2 hb) = Rect(boxes[j]);
+                    (Vector3 a, Vector2 ha) = rects[i];
+                    (Vector3 b, Vector2 hb) = rects[j];
                     if (Math.Abs(a.x - b.x) >= ha.x + hb.x || Math.Abs(a.y - b.y) >= ha.y + hb.y) continue;
                     now.Add((boxes[i], boxes[j]));
                     if (touching.Contains((boxes[i], boxes[j]))) continue;
