@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         internal class Routine
         {
-            public MonoBehaviour owner;
             public IEnumerator body;
             public float wait;
         }

@@ -120,10 +120,10 @@ namespace UnityEngine
         internal bool started;
 
         /// <summary>Runs the routine up to its first yield now, and on in the frames that follow.</summary>
-        public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { owner = this, body = routine });
+        public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { body = routine });
 
         /// <summary>Calls the named method of this behaviour after the given seconds of scaled time.</summary>
-        public void Invoke(string methodName, float time) => Engine.Step(new Engine.Routine { owner = this, body = Later(methodName, time) });
+        public void Invoke(string methodName, float time) => Engine.Step(new Engine.Routine { body = Later(methodName, time) });
 
         IEnumerator Later(string methodName, float time)
         {
