@@ -265,10 +265,10 @@ public class GamePlay : MonoBehaviour {
 					if (tt [2] == '3') {
 						// A two-cell car's pivot sits half a cell (0.432) right of its left cell,
 						// so it lies between its two cells.
-						s =Instantiate (mCar,new Vector2(locations [a, 5 - b].x+0.432f, locations [a, 5 - b].y), Quaternion.identity) as GameObject;
+						s =Instantiate (mCar,new Vector2(locations [a, 5 - b].x+0.432f, locations [a, 5 - b].y), Quaternion.identity);
 
 					} else {
-						s =Instantiate (hCar,new Vector2(locations [a, 5 - b].x+0.432f, locations [a, 5 - b].y), Quaternion.identity) as GameObject;
+						s =Instantiate (hCar,new Vector2(locations [a, 5 - b].x+0.432f, locations [a, 5 - b].y), Quaternion.identity);
 					}
 					s.GetComponent<CarScript> ().setHorizontal (true);
 					int m;
@@ -290,7 +290,7 @@ public class GamePlay : MonoBehaviour {
 				else{
 					// A vertical car is the horizontal prefab turned 90 degrees. Its pivot is half
 					// a row above its given cell, and it fills that row and the one above it.
-					s = Instantiate (hCar, new Vector2 (locations [a, 5 - b].x, locations [a, 5 - b].y+0.43f), Quaternion.Euler(new Vector3(0,0,90))) as GameObject;
+					s = Instantiate (hCar, new Vector2 (locations [a, 5 - b].x, locations [a, 5 - b].y+0.43f), Quaternion.Euler(new Vector3(0,0,90)));
 					s.GetComponent<CarScript> ().setValue (2);
 				
 					for (int j = 5 - b; j >= 4 - b; j--) {
@@ -304,7 +304,7 @@ public class GamePlay : MonoBehaviour {
 				if(tt[3]=='0') { //xe dummies
 					// A three-cell car's pivot sits on its middle cell, one full cell (0.864) from
 					// the given cell.
-					s = Instantiate(vCar, new Vector2(locations [a, 5 - b].x+0.864f, locations [a, 5 - b].y), Quaternion.identity) as GameObject;
+					s = Instantiate(vCar, new Vector2(locations [a, 5 - b].x+0.864f, locations [a, 5 - b].y), Quaternion.identity);
 					s.GetComponent<CarScript>().setHorizontal(true);
 					s.GetComponent<CarScript> ().setValue (3);
 					for (int j = a; j <= (a+2); j++) {
@@ -313,7 +313,7 @@ public class GamePlay : MonoBehaviour {
 					}
 				}
 				else{ 
-					s = Instantiate(vCar, new Vector2(locations [a, 5 - b].x, locations [a, 5 - b].y+0.86f), Quaternion.Euler(new Vector3(0,0,90))) as GameObject;
+					s = Instantiate(vCar, new Vector2(locations [a, 5 - b].x, locations [a, 5 - b].y+0.86f), Quaternion.Euler(new Vector3(0,0,90)));
 					s.GetComponent<CarScript> ().setValue (3);
 					// A vertical three-cell car fills the given row and the two above it, so b
 					// must be at least 2 for the indices to stay in range.
@@ -1385,7 +1385,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = t; i1 >= t - 1; i1--) {
 									newMatrix [i1, row] = value;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								// The target is the car's pivot for the new right cell, half a
 								// cell left of it.
 								aa.AddLast (new Movement (car,new Vector2(locations [t,row].x-0.432f,locations [t,row].y), step));
@@ -1409,7 +1409,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = oldRight; i1 > t + 1; i1--) {
 									newMatrix [i1, row] = 0;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								// The y is read at oldRight, but on the same row this equals the
 								// target cell's y.
 								aa.AddLast (new Movement (car, new Vector2(locations[t,row].x+0.432f,locations[oldRight, row].y), -step));
@@ -1435,7 +1435,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = t; i1 >= t - 2; i1--) {
 									newMatrix [i1, row] = value;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2(locations[t,row].x-0.864f,locations[t,row].y), step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1457,7 +1457,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = oldRight; i1 > t + 2; i1--) {
 									newMatrix [i1, row] = 0;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2(locations[t,row].x+0.864f,locations[oldRight, row].y), -step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1497,7 +1497,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = t; i1 >= t - 1; i1--) {
 									newMatrix [column, i1] = value;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2 (locations [column, t].x, locations [column, t].y +0.43f), step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1520,7 +1520,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = newTop; i1 > t + 1; i1--) {
 									newMatrix [column, i1] = 0;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2(locations[column,t].x,locations[column,t].y-0.43f), -step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1543,7 +1543,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = t; i1 >= t - 2; i1--) {
 									newMatrix [column, i1] = value;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2 (locations [column, t].x, locations [column, t].y + 0.86f), step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1566,7 +1566,7 @@ public class GamePlay : MonoBehaviour {
 								for (int i1 = newTop; i1 > t + 2; i1--) {
 									newMatrix [column, i1] = 0;
 								}
-								LinkedList<Movement> aa = new LinkedList<Movement> (new LinkedList<Movement> (a)) as LinkedList<Movement>;
+								LinkedList<Movement> aa = new LinkedList<Movement> (a);
 								aa.AddLast (new Movement (car, new Vector2(locations[column,t].x,locations[column,t].y-0.86f), -step));
 								State b = new State (aa, newMatrix);
 								neighbors.Add (b);
@@ -1732,7 +1732,7 @@ public class GamePlay : MonoBehaviour {
 		// Moves and stars are saved only when this run beats the stored best moves, so stars
 		// earned alone on a run that doesn't beat it are never saved.
 		if (moveT < recordT) {
-			string typeKey = typeT.ToString () + levelT.ToString ();
+			string typeKey = typeT + levelT.ToString ();
 			string sKey = typeKey + "s";
 
 			PlayerPrefs.SetInt (typeKey, moveT);
