@@ -48,28 +48,24 @@ public class ChooseLv : MonoBehaviour
         {
             case EASY:
                 fileName = "easy_level";
-                GameObject temp = Instantiate(easy, parentMode.transform);
                 // Sibling index 10 sets where the mode banner draws among parentMode's children;
                 // the random mode adds no banner.
-                temp.transform.SetSiblingIndex(10);
+                Instantiate(easy, parentMode.transform).transform.SetSiblingIndex(10);
                 break;
             case NORMAL:
                 fileName = "normal_level";
-                GameObject temp1 = Instantiate(normal, parentMode.transform);
-                temp1.transform.SetSiblingIndex(10);
+                Instantiate(normal, parentMode.transform).transform.SetSiblingIndex(10);
                 break;
             case HARD:
                 fileName = "hard_level";
-                GameObject temp2 = Instantiate(hard, parentMode.transform);
-                temp2.transform.SetSiblingIndex(10);
+                Instantiate(hard, parentMode.transform).transform.SetSiblingIndex(10);
                 break;
             case RANDOM:
                 fileName = "random_level";
                 break;
             default:
                 fileName = "easy_level";
-                GameObject temp3 = Instantiate(easy, parentMode.transform);
-                temp3.transform.SetSiblingIndex(10);
+                Instantiate(easy, parentMode.transform).transform.SetSiblingIndex(10);
                 break;
         }
         TextAsset textAsset = (TextAsset)Resources.Load(fileName, typeof(TextAsset));

@@ -1227,7 +1227,6 @@ public class GamePlay : MonoBehaviour {
 			}
 		}
 		c = newC;
-		bool check = false;
 		for (; c < 5; c++) {
 			if (a.stateMatrix [c + 1, row] != 0) {
 				return false;
@@ -1738,8 +1737,7 @@ public class GamePlay : MonoBehaviour {
 			PlayerPrefs.SetInt (typeKey, moveT);
 			PlayerPrefs.SetInt (sKey, ranking);
 		}
-		IEnumerator co = win ();
-		StartCoroutine (co);
+		StartCoroutine (win ());
 		// WIN blocks every IDLE-only button, leaving just the retryWin, nextWin and backToMenu2
 		// actions.
 		state = WIN;

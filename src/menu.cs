@@ -29,29 +29,23 @@ public class menu : MonoBehaviour
     void Start()
     {
         clickable = true;
-        string n;
         switch (Home.type)
         {
             case 1:
-                n = "easy_level";
                 typeT = "Easy";
                 break;
             case 2:
-                n = "normal_level";
                 typeT = "Normal";
                 break;
             case 3:
-                n = "hard_level";
                 typeT = "Hard";
                 break;
             case 4:
-                n = "random_level";
                 typeT = "Random";
                 // The int range max is exclusive, so this gives 0 to 2039.
                 levelT = Random.Range(0,2040);
                 break;
             default:
-                n = "easy_level";
                 typeT = "Easy";
                 break;
         }
