@@ -466,7 +466,7 @@ public class GamePlay : MonoBehaviour {
 			clickable = false;
 			movable = true;
 			if (holdedCar != null) {
-				int tCoun=0;
+				int undoShift=0;
 				//tinh toan de di chuyen xe cho lai font neu nhu di chuyen sai vi tri;
 				if (holdedCar.GetComponent<CarScript> ().getHorizontal()) {
 					// When a blocker is a car, its limits are moved by half a cell before being
@@ -546,24 +546,24 @@ public class GamePlay : MonoBehaviour {
 					}
 					holdedCar.GetComponent<CarScript> ().setRightByPos ();
 					newRight = holdedCar.GetComponent<CarScript> ().getRight ();
-					// tCoun is negative when the car moved right. The undo record stores the
+					// undoShift is negative when the car moved right. The undo record stores the
 					// negated shift, so replaying it returns the car to where it started.
-					tCoun = -(newRight - oldRight);
+					undoShift = -(newRight - oldRight);
 					//cau truc de hint
 					if (value != 3) {
 						for (int i = newRight; i >= newRight - 1; i--) {
 							valueMatrix [i, row] = value;
 							carMatrix [i, row] = holdedCar;
 						}
-						if (tCoun < 0) {
+						if (undoShift < 0) {
 							// Clears the cells the car has left on the side opposite its new
 							// position, so no stale value stays behind its tail.
-							for (int i = newRight - 2; i >= newRight + tCoun-1; i--) {
+							for (int i = newRight - 2; i >= newRight + undoShift-1; i--) {
 								valueMatrix [i, row] = 0;
 								carMatrix [i, row] = null;
 							}
 						} else {
-							for (int i = newRight + 1; i <= newRight + tCoun; i++) {
+							for (int i = newRight + 1; i <= newRight + undoShift; i++) {
 								valueMatrix [i, row] = 0;
 								carMatrix [i, row] = null;
 							}
@@ -574,13 +574,13 @@ public class GamePlay : MonoBehaviour {
 							valueMatrix [i, row] = value;
 							carMatrix [i, row] = holdedCar;
 						}
-						if (tCoun < 0) {
-							for (int i = newRight-3; i >= newRight + tCoun-2; i--) {
+						if (undoShift < 0) {
+							for (int i = newRight-3; i >= newRight + undoShift-2; i--) {
 								valueMatrix [i, row] = 0;
 								carMatrix [i, row] = null;
 							}
 						} else {
-							for (int i = newRight + 1; i <= newRight + tCoun; i++) {
+							for (int i = newRight + 1; i <= newRight + undoShift; i++) {
 								valueMatrix [i, row] = 0;
 								carMatrix [i, row] = null;
 							}
@@ -593,7 +593,7 @@ public class GamePlay : MonoBehaviour {
 						move.text = moveT.ToString ();
 						// The end position is the pre-drag location, so popping this record in
 						// MOVING plays the move back.
-						Movement temp = new Movement (holdedCar, new Vector2 (holdedCar.GetComponent<Transform> ().localPosition.x + tCoun * 0.864f, holdedCar.GetComponent<Transform> ().localPosition.y), tCoun);
+						Movement temp = new Movement (holdedCar, new Vector2 (holdedCar.GetComponent<Transform> ().localPosition.x + undoShift * 0.864f, holdedCar.GetComponent<Transform> ().localPosition.y), undoShift);
 						moveList.Push (temp);
 					}
 				} else { //xe nam doc
@@ -668,19 +668,19 @@ public class GamePlay : MonoBehaviour {
 					newTop = holdedCar.GetComponent<CarScript> ().getTop ();
 					// Positive when the car moved up (its top index went down), so the undo record
 					// moves it down again.
-					tCoun = -(holdedCar.GetComponent<CarScript>().getTop() - oldTop);
+					undoShift = -(holdedCar.GetComponent<CarScript>().getTop() - oldTop);
 					if (value != 3) {
 						for (int i = newTop; i <= newTop+1; i++) {
 							valueMatrix [col, i] = value;
 							carMatrix [col, i] = holdedCar;
 						}
-						if (tCoun > 0) {
-							for (int i = newTop + 2; i <= newTop + tCoun + 1; i++) {
+						if (undoShift > 0) {
+							for (int i = newTop + 2; i <= newTop + undoShift + 1; i++) {
 								valueMatrix [col, i] = 0;
 								carMatrix [col, i] = null;
 							}
 						} else {
-							for (int i = newTop - 1; i >= newTop+tCoun; i--) {
+							for (int i = newTop - 1; i >= newTop+undoShift; i--) {
 								valueMatrix [col, i] = 0;
 								carMatrix [col, i] = null;
 							}
@@ -690,13 +690,13 @@ public class GamePlay : MonoBehaviour {
 							valueMatrix [col, i] = value;
 							carMatrix [col, i] = holdedCar;
 						}
-						if (tCoun > 0) {
-							for (int i = newTop + 3; i <= newTop + tCoun + 2; i++) {
+						if (undoShift > 0) {
+							for (int i = newTop + 3; i <= newTop + undoShift + 2; i++) {
 								valueMatrix [col, i] = 0;
 								carMatrix [col, i] = null;
 							}
 						} else {
-							for (int i = newTop - 1; i >= newTop+tCoun; i--) {
+							for (int i = newTop - 1; i >= newTop+undoShift; i--) {
 								valueMatrix [col, i] = 0;
 								carMatrix [col, i] = null;
 							}
@@ -705,7 +705,7 @@ public class GamePlay : MonoBehaviour {
 					if (oldTop != newTop) {
 						moveT = moveT + 1;
 						move.text = moveT.ToString ();
-						Movement temp = new Movement (holdedCar, new Vector2 (holdedCar.GetComponent<Transform> ().localPosition.x, holdedCar.GetComponent<Transform> ().localPosition.y - tCoun * 0.86f), tCoun);
+						Movement temp = new Movement (holdedCar, new Vector2 (holdedCar.GetComponent<Transform> ().localPosition.x, holdedCar.GetComponent<Transform> ().localPosition.y - undoShift * 0.86f), undoShift);
 						moveList.Push (temp);
 					}
 				}
