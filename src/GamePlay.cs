@@ -68,7 +68,7 @@ public class GamePlay : MonoBehaviour {
 	int way; // huong di chuyen
 	GameObject mainCar; //lưu lại xe chính
 	Movement moving;
-	bool movable;
+	bool busy;
 
 	GameObject[] cars;//mang luu lai tat ca xe
 
@@ -233,7 +233,7 @@ public class GamePlay : MonoBehaviour {
 		carCount = itemData [levelT] ["map"].Count;
 
 		cars = new GameObject[carCount];
-		movable = false;
+		busy = false;
 		float x = -2.143f;
 		float y = 1.15f;
 		// The x and y origins must match the constants in getMatrixLoc, which inverts this
@@ -461,10 +461,10 @@ public class GamePlay : MonoBehaviour {
 					}
 				}
 			}
-			movable=true;
+			busy=true;
 		} else if (state == MOVE_DONE && !winT) {
 			clickable = false;
-			movable = true;
+			busy = true;
 			if (holdedCar != null) {
 				int undoShift=0;
 				//tinh toan de di chuyen xe cho lai font neu nhu di chuyen sai vi tri;
@@ -711,7 +711,7 @@ public class GamePlay : MonoBehaviour {
 				}
 				holdedCar = null;
 			} else {
-				movable = false;
+				busy = false;
 				clickable = true;
 				state = IDLE;
 			}
@@ -720,7 +720,7 @@ public class GamePlay : MonoBehaviour {
 			// Plays the solver's path one movement at a time. Each frame moves hintCar toward the
 			// target, and the matrix and undo stack are updated only on the frame it arrives.
 			clickable = false;
-			movable = true;
+			busy = true;
 			if (moves.Count > 0) {
 				hintCar.GetComponent<CarScript> ().move (hintM.endPos.x, hintM.endPos.y);
 				// Unity's Vector3 == allows a small tolerance, so the car must land on the target
@@ -852,15 +852,15 @@ public class GamePlay : MonoBehaviour {
 					}
 				}
 				state = HINT;
-				movable = true;
+				busy = true;
 			} else {
 				state = IDLE;
 				clickable = true;
-				movable = false;
+				busy = false;
 			}
 		} else if (state == MOVING) {
 			clickable = false;
-			movable = true;
+			busy = true;
 			if (moving != null) {
 				// The undo record holds the car's pre-move position, so this returns it there.
 				moving.movingObject.GetComponent<CarScript>().move(moving.endPos.x,moving.endPos.y);
@@ -970,14 +970,14 @@ public class GamePlay : MonoBehaviour {
 						c.GetComponent<CarScript> ().setRightByPos ();
 					}
 					clickable = true;
-					movable = false;
+					busy = false;
 					moving = null;
 				}
 			} else {
 				// Reached when undo is pressed with an empty stack, so the state goes back to IDLE
 				// without moving anything.
 				state = IDLE;
-				movable = false;
+				busy = false;
 			}
 		}
 	}
@@ -1120,8 +1120,8 @@ public class GamePlay : MonoBehaviour {
 	//Kiem tra su kien khi click vao xe
 	void ClickCar (GameObject car) {
 		// A grab is ignored while a drag, hint or undo is still finishing. Those states leave
-		// movable set to true.
-		if (!movable) {
+		// busy set to true.
+		if (!busy) {
 			holdedCar = car;	
 			checkBlock (valueMatrix, holdedCar);
 			// delta uses the world position while Update applies localPosition. The two match only
