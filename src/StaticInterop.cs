@@ -14,19 +14,19 @@ public class StaticInterop
     /// </summary>
     public static void CallAndroidMethod(string methodName)
     {
-        using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-        using (AndroidJavaObject ajc2 = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
-            ajc2.Call(methodName);
+        using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+            activity.Call(methodName);
     }
 
     /// <summary>
     /// Passes one string argument, so the Java method must accept a single String.
     /// </summary>
-    public static void CallAndroidMethod1(string methodName, string sms)
+    public static void CallAndroidMethod(string methodName, string argument)
     {
-        using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-        using (AndroidJavaObject ajc2 = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
-        ajc2.Call(methodName,sms);
+        using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+        activity.Call(methodName,argument);
     }
 
     public static void gotoStore()
@@ -37,7 +37,7 @@ public class StaticInterop
     public static void gotoLeaderBoard(int score)
     {
         // The score is sent as text because the bridge only passes strings.
-        CallAndroidMethod1("gotoLeaderBoard", score + "");
+        CallAndroidMethod("gotoLeaderBoard", score + "");
     }
 
     public static void showAds()
@@ -67,7 +67,7 @@ public class StaticInterop
 
     public static void showToast(string msg)
     {
-        CallAndroidMethod1("showToast", msg);
+        CallAndroidMethod("showToast", msg);
     }
 
     /// <summary>
