@@ -1325,22 +1325,22 @@ public class GamePlay : MonoBehaviour {
 	//thuật toán tìm cách chơi. tra ve danh sach
 	LinkedList<Movement> FindWay () {
 		moves = new LinkedList<Movement> ();
-		LinkedList<int[,]> A=new LinkedList<int[,]>();
-		List<State> B = new List<State> (); //ds chua trang thai
+		LinkedList<int[,]> visited=new LinkedList<int[,]>();
+		List<State> queue = new List<State> (); //ds chua trang thai
 		// Placeholder root movement. findHint removes it, and checkWin skips it because its car is
 		// null.
 		Movement movingState= new Movement(null,new Vector2(0,0),0);
 		LinkedList<Movement> d=new LinkedList<Movement>();
 		d.AddFirst (movingState);
-		State S = new State (d, valueMatrix); //trang thai ban dau
-		B.Add (S);
-		int maxAround = B.Count;
-		while (B.Count > 0) {
-			if (B.Count > maxAround) {
-				maxAround = B.Count;
+		State start = new State (d, valueMatrix); //trang thai ban dau
+		queue.Add (start);
+		int maxQueued = queue.Count;
+		while (queue.Count > 0) {
+			if (queue.Count > maxQueued) {
+				maxQueued = queue.Count;
 			}
-			State temp = B [0];
-			B.RemoveAt (0);
+			State temp = queue [0];
+			queue.RemoveAt (0);
 			
 			//Kiem tra the win
 			if (checkWin(temp)) {
@@ -1580,9 +1580,9 @@ public class GamePlay : MonoBehaviour {
 			// A neighbour is dropped if its board is already in the queue or has been seen, so
 			// each layout is expanded at most once.
 			foreach (State st in neighbors) {
-				if (!isContain(B,st) && !isVisited(A,st.stateMatrix)) {
-					B.Add (st);
-					A.AddLast (st.stateMatrix);
+				if (!isContain(queue,st) && !isVisited(visited,st.stateMatrix)) {
+					queue.Add (st);
+					visited.AddLast (st.stateMatrix);
 				}
 			}
 		}
