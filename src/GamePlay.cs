@@ -109,7 +109,7 @@ public class GamePlay : MonoBehaviour {
 	bool clickable; //kiem tra co the click chon xe
 	GameObject hintCar; //luu xe hint
 	/// <summary>
-	/// sT and eT are never read in the shown code.
+	/// sT and eT are never read.
 	/// </summary>
 	int sT; //reverse thoi gian
 	int eT; //reverse thoi gian
@@ -143,7 +143,7 @@ public class GamePlay : MonoBehaviour {
 	float blockBot;
 	float blockTop;
 	/// <summary>
-	/// Cars and t are never assigned in the shown code.
+	/// Cars and t are never assigned.
 	/// </summary>
 	Stack<GameObject> Cars;
 	LinkedList<Movement> moves;
