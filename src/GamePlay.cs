@@ -1185,13 +1185,13 @@ public class GamePlay : MonoBehaviour {
 	/// example (0.449, -0.57) gives column 3, row 2. Results are not clamped, so points off the
 	/// board give indices outside 0..5.
 	/// </summary>
-	public int[] getMatrixLoc (float a, float b) {
-		int[] x = new int[2];
+	public int[] getMatrixLoc (float x, float y) {
+		int[] loc = new int[2];
 
-		x [0] = (int)Mathf.Round((a + 2.143f) / 0.864f);
-		x [1] = (int)Mathf.Round((1.15f - b) / 0.86f);
+		loc [0] = (int)Mathf.Round((x + 2.143f) / 0.864f);
+		loc [1] = (int)Mathf.Round((1.15f - y) / 0.86f);
 
-		return x;
+		return loc;
 	}
 	bool StopMoving () {
 		return true;
@@ -1259,8 +1259,8 @@ public class GamePlay : MonoBehaviour {
 		}
 		return false;
 	}
-	bool isContain (List<State> hint, State input) {
-		foreach (State a in hint) {
+	bool isContain (List<State> states, State input) {
+		foreach (State a in states) {
 			if (soSanh(a.stateMatrix, input.stateMatrix)) {
 				return true;
 			}

@@ -8,10 +8,10 @@ internal class Movement
     public GameObject movingObject;
     public Vector2 endPos;
     public int move;
-    public Movement(GameObject a, Vector2 b, int c)
+    public Movement(GameObject car, Vector2 target, int cells)
     {
-        move = c;
-        movingObject = a;
-        endPos = b;
+        move = cells;
+        movingObject = car;
+        endPos = target;
     }
 }
