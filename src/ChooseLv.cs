@@ -128,7 +128,7 @@ public class ChooseLv : MonoBehaviour
         { initItem(); }
         else page -= 1;
     }
-    public void pevPage()
+    public void prevPage()
     {
         // Page 0 is the lower limit; going back from it does nothing.
         if (page > 0)

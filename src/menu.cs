@@ -121,7 +121,7 @@ public class menu : MonoBehaviour
     {
 
         yield return new WaitForSeconds(.1f);
-        ChooseLv.getInstance().pevPage();
+        ChooseLv.getInstance().prevPage();
     }
 
     public void bth()
